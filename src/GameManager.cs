@@ -494,6 +494,7 @@ public class GameManager : MonoBehaviour
      DogTag.Instance.Recursos = kingdomRecursos;
      DogTag.Instance.Legalidade = kingdomLegalidade;
      DogTag.Instance.cardList = resourceManager.list;
+     DogTag.Instance.isLoaded = true;
      DogTag.Instance.Save();
     }
 
