@@ -15,7 +15,7 @@ public class Jogador
     /// <summary>Game time run after each gesture: long enough for flips, flights, fades and bars.</summary>
     public const float Intervalo = 7f;
     // What the camera sees, in world units.
-    const float LarguraVista = 40f, BaseVista = -50f, TopoVista = 66f;
+    const float LarguraVista = 60f, BaseVista = -50f, TopoVista = 66f;
 
     Dictionary<string, string> anterior = new Dictionary<string, string>();
     readonly Dictionary<string, string> passagem = new Dictionary<string, string>();
