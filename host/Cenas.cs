@@ -87,7 +87,7 @@ public static class Cenas
     public static void SampleScene()
     {
         ResourceManager recursos = Com<ResourceManager>("ResourceManager");
-        recursos.sprite = Enum.GetNames(typeof(CardSprite)).Select(n => new Sprite { name = n }).ToArray();
+        recursos.sprite = Retratos();
         NameGenerator nomes = Com<NameGenerator>("NameGenerator");
         GameManager gm = Com<GameManager>("GameManager");
         gm.resourceManager = recursos;
@@ -216,7 +216,7 @@ public static class Cenas
     public static void TesteRotacao()
     {
         ResourceManager recursos = Com<ResourceManager>("ResourceManager");
-        recursos.sprite = Enum.GetNames(typeof(CardSprite)).Select(n => new Sprite { name = n }).ToArray();
+        recursos.sprite = Retratos();
         TesteRotacao giro = Com<TesteRotacao>("TesteRotacao");
         giro.resourceManager = recursos;
         giro.cartasprite = giro.gameObject.AddComponent<SpriteRenderer>();
@@ -238,6 +238,9 @@ public static class Cenas
     {
         Objeto("inputField").AddComponent<TMP_InputField>().inputValidator = new TMP_DigitValidator();
     }
+
+    // One blank placeholder for each card portrait, named after it.
+    static Sprite[] Retratos() => Enum.GetNames(typeof(CardSprite)).Select(n => new Sprite { name = n }).ToArray();
 
     // An object with its position and label from the data.
     static GameObject Objeto(string nome, bool ativo = true)
