@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using TMPro;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class JogoTests : Partida
@@ -15,8 +14,7 @@ public class JogoTests : Partida
         Iniciar();
         Jogar("click Botao3", "click BotaoFechar");
         Clicar("Botao1");
-        while (SceneManager.GetActiveScene().name != "SampleScene")
-            Quadros(1);
+        AteACena("SampleScene");
         GameManager gm = Achar<GameManager>("GameManager");
         Assert.Equal(inicio, gm.resourceManager.list.Select(c => c.cardID).OrderBy(id => id));
         Assert.Equal("0 semanas", gm.tempodeJogo.text);
@@ -180,12 +178,8 @@ public class JogoTests : Partida
     public void Depuracao_DaAsCartasEmOrdemSemTerminar()
     {
         Iniciar();
-        Jogar("click Botao1");
-        NovoInicio();
-        Iniciar();
         Clicar("Botao1");
-        while (SceneManager.GetActiveScene().name != "SampleScene")
-            Quadros(1);
+        AteACena("SampleScene");
         GameManager gm = Achar<GameManager>("GameManager");
         gm.debugOn = true;
         foreach (TMP_Text t in new[] { gm.debugText, gm.debugLeft, gm.debugRight, gm.debugID })

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The stand-in has one player loop, so the tests run one at a time.
@@ -74,6 +75,14 @@ public abstract class Partida : IDisposable
         Card card = gm.resourceManager.cards.First(c => c.cardID == cardID);
         gm.LoadCard(card);
         return card;
+    }
+
+    /// <summary>Runs frames until the scene is loaded, a second at most.</summary>
+    protected static void AteACena(string cena)
+    {
+        for (int n = 0; n < 60 && SceneManager.GetActiveScene().name != cena; n++)
+            Quadros(1);
+        Assert.Equal(cena, SceneManager.GetActiveScene().name);
     }
 
     protected static T Achar<T>(string nome) where T : class =>
