@@ -39,7 +39,7 @@ public class DefaultValues : MonoBehaviour
     public void reset()
     {
         vol = DogTag.Instance.volume;
-        audioSource.PlayOneShot(paperFlip, volume);
+        audioSource.PlayOneShot(paperFlip, vol);
         DogTag.Instance.topRuns[0] = 0;
         DogTag.Instance.topRuns[1] = 0;
         DogTag.Instance.topRuns[2] = 0;

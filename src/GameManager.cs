@@ -107,9 +107,9 @@ public class GameManager : MonoBehaviour
 
 
 
-        // A saved session restores the deck and the five stats; otherwise the deck is rebuilt from
-        // the fixed ID ranges below.
-        if(DogTag.Instance.isLoaded == true)
+        // A saved session with a deck restores the deck and the five stats; otherwise the deck is
+        // rebuilt from the fixed ID ranges below and the stats start as a new run.
+        if(DogTag.Instance.isLoaded == true && DogTag.Instance.cardList.Count > 0)
         {
             resourceManager.list = DogTag.Instance.cardList;
             kingdomFama = DogTag.Instance.Fama;
@@ -120,6 +120,11 @@ public class GameManager : MonoBehaviour
 
         }
         else{
+            kingdomFama = 50;
+            kingdomRecursos = 50;
+            kingdomEquipamento = 50;
+            kingdomMoral = 50;
+            kingdomLegalidade = 0;
             resourceManager.list.Clear();
             // Index 0 of cards is skipped, so the first entry is never dealt at the start of a
             // fresh run.

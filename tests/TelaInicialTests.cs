@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -95,6 +96,25 @@ public class TelaInicialTests : Partida
         Assert.Contains("\"Fama\":50", salvo);
         Assert.Contains("\"cardList\":[]", salvo);
         Assert.Contains("\"primeirojogo\":true", salvo);
+    }
+
+    [Fact]
+    public void SaveSemBaralho_NovaPartidaComecaAos50EApagarTocaNoVolumeSalvo()
+    {
+        Iniciar();
+        Jogar("click Botao2", "drag impactCheckSlider1 -10", "press fecharjogo");
+
+        NovoInicio();
+        GameManager gm = NoJogo();
+        Assert.Equal(0, gm.currentCard.cardID);
+        Assert.Equal(new[] { 50, 50, 50, 50 }, new[] { "mask1", "mask2", "mask3", "mask4" }.Select(Barra));
+
+        Jogar("drag cardGameObject 15", "click aba3", "press telaIncial", "click Botao2");
+        Assert.Contains("som: paperFlip (volume 0.3)", Jogar("press resetButton"));
+        Jogar("click BotaoFechar", "click Botao1");
+        gm = Achar<GameManager>("GameManager");
+        Assert.Equal(0, gm.currentCard.cardID);
+        Assert.Equal(new[] { 50, 50, 50, 50 }, new[] { "mask1", "mask2", "mask3", "mask4" }.Select(Barra));
     }
 
     [Fact]
