@@ -80,6 +80,7 @@ public class AbasControl : MonoBehaviour
             aba[0].sortingOrder += 15;
             sombra[0].sortingOrder += 15;
             textotag[0].sortingOrder += 15;
+            textopapel[0].sortingOrder += 15;
             papel[0].sortingOrder += 15;
 
             for (i = 0; i < objAbas1.Length; i++)
@@ -105,7 +106,8 @@ public class AbasControl : MonoBehaviour
                 {
                     for (k = 0; k < objGeral.GetLength(1); k++)
                     {
-                        objGeral[i, k].SetActive(false);
+                        if (objGeral[i, k] != null)
+                            objGeral[i, k].SetActive(false);
                     }
                 }
                 
@@ -188,6 +190,7 @@ public class AbasControl : MonoBehaviour
             papel[naFrente].sortingOrder += -15;
             sombra[naFrente].sortingOrder += -15;
             textotag[naFrente].sortingOrder += -15;
+            textopapel[naFrente].sortingOrder += -15;
 
             
 
@@ -206,7 +209,8 @@ public class AbasControl : MonoBehaviour
                 {
                     for (k = 0; k < objGeral.GetLength(1); k++)
                     {
-                        objGeral[i, k].SetActive(false);
+                        if (objGeral[i, k] != null)
+                            objGeral[i, k].SetActive(false);
                     }
                 }
             }
@@ -271,6 +275,7 @@ public class AbasControl : MonoBehaviour
         aba[0].sortingOrder += 15;
         sombra[0].sortingOrder += 15;
         textotag[0].sortingOrder += 15;
+        textopapel[0].sortingOrder += 15;
         papel[0].sortingOrder += 15;
 
         for (i = 0; i < objAbas1.Length; i++)
@@ -293,7 +298,8 @@ public class AbasControl : MonoBehaviour
             {
                 for (k = 0; k < objGeral.GetLength(1); k++)
                 {
-                    objGeral[i, k].SetActive(false);
+                    if (objGeral[i, k] != null)
+                        objGeral[i, k].SetActive(false);
                 }
             }
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Static defaults read by DogTag.ResetSave. volume has no initializer, so it starts at 0.
+/// Static defaults read by DogTag.ResetSave.
 /// </summary>
 public class DefaultValues : MonoBehaviour
 {
@@ -12,7 +12,7 @@ public class DefaultValues : MonoBehaviour
     public static int Equipamento = 0;
     public static int Moral = 0;
     public static int Legalidade = 0;
-    public static float volume;
+    public static float volume = 0.5f;
     public static float vmusica = 0.5f;
     public static int[] nomeCount = new int[529];
     public static int gotRun = 0;
@@ -26,8 +26,8 @@ public class DefaultValues : MonoBehaviour
 
 
     /// <summary>
-    /// ResetSave hands this list to DogTag by reference, so later changes to DogTag's list alter it
-    /// too.
+    /// ResetSave hands DogTag a copy of this list, so later changes to DogTag's list leave it as it
+    /// is.
     /// </summary>
     public static List<Card> cardList = new List<Card>();
 

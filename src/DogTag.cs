@@ -187,7 +187,7 @@ public class DogTag : MonoBehaviour
 
     /// <summary>
     /// Stats come from DefaultValues' statics, which are 0 unless set elsewhere, not the 50s of
-    /// DefaultValues.reset. nomeCount and cardList end up shared with DefaultValues by reference.
+    /// DefaultValues.reset. nomeCount and cardList are copies, so DefaultValues keeps its own.
     /// </summary>
     public void ResetSave()
     {
@@ -200,13 +200,13 @@ public class DogTag : MonoBehaviour
         DogTag.Instance.Legalidade = DefaultValues.Legalidade;
         DogTag.Instance.volume = DefaultValues.volume;
         DogTag.Instance.vmusica = DefaultValues.vmusica;
-        DogTag.Instance.nomeCount = DefaultValues.nomeCount;
+        DogTag.Instance.nomeCount = (int[])DefaultValues.nomeCount.Clone();
         DogTag.Instance.gotRun = DefaultValues.gotRun;
         DogTag.Instance.gotName = DefaultValues.gotName;
         DogTag.Instance.empresasFalidas = DefaultValues.empresasFalidas;
         topRuns = new int[3];
         nomeRuns = new string[3];
-        DogTag.Instance.cardList = DefaultValues.cardList;
+        DogTag.Instance.cardList = new List<Card>(DefaultValues.cardList);
         DogTag.Instance.primeirojogo = true;
         DogTag.Instance.Save();
 

@@ -64,7 +64,7 @@ public class GameManager : MonoBehaviour
     public bool isSubstituting, isMenu;
 
     private bool started;
-    public int debugNum = -1;
+    public int debugNum = 0;
     private bool isGameOver;
     public bool cooldown;
     public Vector3 finalRotation;
@@ -225,7 +225,7 @@ public class GameManager : MonoBehaviour
                        NewCard();
                         Debug.Log("chamou newcard e deu primeira rotacao");
                 }
-                else if((cardGameObject.transform.rotation.eulerAngles.y <= 359 || cardGameObject.transform.rotation.eulerAngles.y == 0) && !segundaVirada){
+                else if((cardGameObject.transform.rotation.eulerAngles.y <= 359 && cardGameObject.transform.rotation.eulerAngles.y >= 180) && !segundaVirada){
                         k = turnSpeed*Time.deltaTime*5f;
                         cardGameObject.transform.Rotate(0, k, 0, Space.World);
                          cardGameObject.transform.localScale = Vector3.MoveTowards(cardGameObject.transform.localScale,finalsizecard, fMovingSpeed / 100);
@@ -364,7 +364,7 @@ public class GameManager : MonoBehaviour
                        NewCard();
                        Debug.Log("chamou newcard e deu primeira rotacao");
                 }
-                else if((cardGameObject.transform.rotation.eulerAngles.y <= 355 || cardGameObject.transform.rotation.eulerAngles.y == 0) && !segundaVirada){
+                else if((cardGameObject.transform.rotation.eulerAngles.y <= 355 && cardGameObject.transform.rotation.eulerAngles.y >= 180) && !segundaVirada){
                         k = turnSpeed*Time.deltaTime*5f;
                         cardGameObject.transform.Rotate(0, k, 0, Space.World);
                          cardGameObject.transform.localScale = Vector3.MoveTowards(cardGameObject.transform.localScale,finalsizecard, fMovingSpeed / 50);

@@ -33,7 +33,8 @@ public class NameGenerator : MonoBehaviour
         // The slot index is the product of the two rolls, so different pairs can share a slot. For
         // example, 2×3 and 3×2 share one, and every pair with a 0 roll shares slot 0.
         totalDice = rollDice1 * rollDice2;
-        numNome[totalDice] = 1;
+        DogTag.Instance.nomeCount[totalDice]++;
+        numNome[totalDice] = DogTag.Instance.nomeCount[totalDice];
         resultadoNome = primeiroNome[rollDice1] + " " + segundoNome[rollDice2];
         // Counters from 2 to 5 add II to V. Any other value leaves the name plain.
         if(numNome[totalDice] == 2)

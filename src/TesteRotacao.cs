@@ -54,7 +54,7 @@ public class TesteRotacao : MonoBehaviour
                 return;
             }
         }
-        if(transform.rotation.eulerAngles.y <= 359 || transform.rotation.eulerAngles.y == 0)
+        if(transform.rotation.eulerAngles.y <= 359 && transform.rotation.eulerAngles.y >= 180)
         {
             if(!segundaVirada)
             {

@@ -107,6 +107,7 @@ public class initialGameManager : MonoBehaviour
             // Saving before leaving keeps the slider values that were changed in this scene.
             audioSource.PlayOneShot(paperFlip, volumSounds);
             DogTag.Instance.Save();
+            StopAllCoroutines();
             StartCoroutine(FadeIn());
             // The scene load waits 0.5 s so the fade-in can run. At 0.05 alpha every 0.025 s,
             // going from 0 to 1 takes about 20 steps, or about 0.5 s.

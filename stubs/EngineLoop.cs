@@ -137,6 +137,8 @@ namespace UnityEngine
                 routines.Add(r);
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
+
         // Runs a coroutine to its next yield: WaitForSeconds waits that much game time, anything
         // else waits one frame.
         static bool Step(Routine r)

@@ -88,6 +88,7 @@ namespace UnityEngine
         internal bool started;
 
         public void StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine);
+        public void StopAllCoroutines() => EngineLoop.StopCoroutines(this);
     }
 
     public class ScriptableObject : Object { }

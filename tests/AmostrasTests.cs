@@ -19,6 +19,13 @@ public class AmostrasTests : Partida
         string tela = Jogar("wait 0");
         Assert.Equal(Vector3.zero, giro.eulerAngles);
         Assert.Contains("TesteRotacao: imagem Sindicato\n", tela + "\n");
+
+        // Three times the turn speed, as at a third of the frame rate: the last step passes 360.
+        EngineLoop.Load("TesteRotacao");
+        Achar<TesteRotacao>("TesteRotacao").turnSpeed = 150f;
+        Quadros(120);
+        Assert.True(Achar<TesteRotacao>("TesteRotacao").segundaVirada);
+        Assert.Equal(Vector3.zero, Achar<Transform>("TesteRotacao").eulerAngles);
     }
 
     [Fact]

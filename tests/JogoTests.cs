@@ -13,6 +13,8 @@ public class JogoTests : Partida
     {
         Iniciar();
         Jogar("click Botao3", "click BotaoFechar");
+        // As after a session in which every name came up once.
+        System.Array.Fill(DogTag.Instance.nomeCount, 1);
         Clicar("Botao1");
         AteACena("SampleScene");
         GameManager gm = Achar<GameManager>("GameManager");
@@ -22,6 +24,8 @@ public class JogoTests : Partida
         string[] nome = gm.textEmpresa.text.Split(' ');
         Assert.Contains(nome[0], gm.nameGenerator.primeiroNome);
         Assert.Contains(nome[1], gm.nameGenerator.segundoNome);
+        Assert.EndsWith(" II", gm.textEmpresa.text);
+        Assert.Equal(1, DogTag.Instance.nomeCount.Count(n => n == 2));
 
         string tela = Jogar("wait 0");
         Assert.Equal(0, gm.currentCard.cardID);
@@ -159,6 +163,7 @@ public class JogoTests : Partida
         Assert.DoesNotContain("SetVolumeEfeito", tela);
         Assert.Contains("objAbas1_0", tela);
         Assert.Contains("aba0: imagem pos(-30, -45) ordem 15", tela);
+        Assert.Equal(new[] { 15, 0, 0, 0 }, Achar<AbasControl>("AbasControl").textopapel.Select(t => t.sortingOrder));
         Assert.False(gm.isMenu);
     }
 

@@ -127,6 +127,7 @@ public class RegrasTests : Partida
         string tela = Jogar("click aba0");
         AbasControl abas = Achar<AbasControl>("AbasControl");
         Assert.Equal(new[] { 15, 0, 0, 0 }, abas.aba.Select(a => a.sortingOrder));
+        Assert.Equal(new[] { 15, 0, 0, 0 }, abas.textopapel.Select(t => t.sortingOrder));
         Assert.Equal(0, abas.naFrente);
         Assert.Contains("objAbas1_7", tela);
         Assert.DoesNotContain("objAbas2_", tela);

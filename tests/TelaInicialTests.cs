@@ -155,5 +155,13 @@ public class TelaInicialTests : Partida
         tag.ResetSave();
         Assert.Contains("\"Fama\":0", File.ReadAllText(Save));
         Assert.Contains("\"primeirojogo\":true", File.ReadAllText(Save));
+        Assert.Contains("\"volume\":0.5", File.ReadAllText(Save));
+
+        // A second reset after more play gives the same defaults.
+        tag.cardList.Add(new Card());
+        Jogar("click Botao1");
+        tag.ResetSave();
+        Assert.Empty(tag.cardList);
+        Assert.Equal(0, tag.nomeCount.Sum());
     }
 }
