@@ -254,8 +254,8 @@ public class GameManager : MonoBehaviour
         // running; the card moves only on X.
         if(Input.GetMouseButton(0) && mainCardController.isMouseOver && !isSubstituting && !isMenu && !isStarting && !cooldown && started){
             
-            Vector2 Limit = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-            cardGameObject.transform.position = new Vector3(Limit.x, defaultPositionCard.y,0);
+            Vector2 CursorPosition = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+            cardGameObject.transform.position = new Vector3(CursorPosition.x, defaultPositionCard.y,0);
         }
         else if(!isSubstituting && !isMenu && started){
             
